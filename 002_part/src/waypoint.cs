@@ -32,7 +32,7 @@ public class waypoint : MonoBehaviour{
 	public void  LateUpdate (){
 		if(isRotate){		
 		// Entries are used as world points to look at, indexed by the current 1-based stage.
-		Vector3 wayPointPosition = wayPointRotation[i-1];			
+		Vector3 wayPointPosition = this.wayPointRotation[i-1];			
 		Quaternion wayPointRotation = Quaternion.LookRotation(wayPointPosition - transform.position, Vector3.up);			
 		transform.rotation = Quaternion.Slerp(transform.rotation, wayPointRotation, Time.deltaTime * 2);
 		}
