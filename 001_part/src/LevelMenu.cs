@@ -210,9 +210,7 @@ public class LevelMenu : MonoBehaviour, ILeaderboardListener {
 			isQuite=false;
 		}
 		if(GUI.Button(recShareApp, "SHARE APP", skins.customStyles[25])){
-			// The shared text carries the current bestScore from PlayerPrefs, or 0 if none is
-			// saved.
-			androidPlugin.Share("Sniper Commando War 3D","Hi, check this Sniper Commando War 3D Game. https://play.google.com/store/apps/details?id=com.example.commandorecoverbase  My Total Scores: "+PlayerPrefs.GetInt("bestScore",0));
+			ShareApp(androidPlugin);
 		}
 		if(GUI.Button(recRateUs, "RATE APP", skins.customStyles[25])){
 			Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.commandorecoverbase");
@@ -391,6 +389,15 @@ public class LevelMenu : MonoBehaviour, ILeaderboardListener {
 		}
 	}
 	
+	/// <summary>
+	/// Shares the app's store link; the main menu's Share button uses it too.
+	/// </summary>
+	public static void ShareApp(AndroidPlugin androidPlugin){
+		// The shared text carries the current bestScore from PlayerPrefs, or 0 if none is
+		// saved.
+		androidPlugin.Share("Sniper Commando War 3D","Hi, check this Sniper Commando War 3D Game. https://play.google.com/store/apps/details?id=com.example.commandorecoverbase  My Total Scores: "+PlayerPrefs.GetInt("bestScore",0));
+	}
+
 	/// <summary>
 	/// Saved straight away so the value is on disk before Application.LoadLevel replaces this
 	/// scene.

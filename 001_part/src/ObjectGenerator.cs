@@ -203,12 +203,12 @@ public class TerrainHandler
     public TerrainHandler() { }
 
     /// <summary>
-    /// True only when the ray hits a Terrain within treeDist and one of its trees lies within
-    /// treeDist of the hit point.
+    /// True only when the ray cast straight down from the point hits a Terrain within treeDist
+    /// and one of its trees lies within treeDist of the hit point.
     /// </summary>
     public bool IsNearToTree(UnityEngine.Vector3 point)
     {
-        ray = UnityEngine.Camera.main.ScreenPointToRay(point);
+        ray = new UnityEngine.Ray(point, -UnityEngine.Vector3.up);
         if (UnityEngine.Physics.Raycast(ray, out hit, treeDist))
         {
             myTerrain = hit.collider.gameObject.GetComponent<UnityEngine.Terrain>();

@@ -487,12 +487,12 @@ public class CharacterEnemyAI : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A checkpoint counts as clear only when all eight enemy slots are null and no object named
-	/// "MiniTank" exists. The name check only matches an object named exactly "MiniTank".
+	/// A checkpoint counts as clear only when all eight enemy slots are null and no active tank
+	/// clone, named "MiniTank(Clone)", exists.
 	/// </summary>
 	public void AllEnemyDestroy()
 	{
-		if (!(this.enemyWaypoints[0] != null) && !(this.enemyWaypoints[1] != null) && !(this.enemyWaypoints[2] != null) && !(this.enemyWaypoints[3] != null) && !(this.enemyWaypoints[4] != null) && !(this.enemyWaypoints[5] != null) && !(this.enemyWaypoints[6] != null) && !(this.enemyWaypoints[7] != null) && !(GameObject.Find("MiniTank") != null))
+		if (!(this.enemyWaypoints[0] != null) && !(this.enemyWaypoints[1] != null) && !(this.enemyWaypoints[2] != null) && !(this.enemyWaypoints[3] != null) && !(this.enemyWaypoints[4] != null) && !(this.enemyWaypoints[5] != null) && !(this.enemyWaypoints[6] != null) && !(this.enemyWaypoints[7] != null) && !(GameObject.Find("MiniTank(Clone)") != null))
 		{
 			isCheckPointsClear = true;
 			ResetAll();

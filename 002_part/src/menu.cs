@@ -18,6 +18,7 @@ public class menu : MonoBehaviour
 	public static bool isPlay = true;
 	public GUISkin mySkin;
 	public int playerHealth;
+	public AndroidPlugin androidPlugin;
 
 	#region Vars
 
@@ -160,7 +161,7 @@ public class menu : MonoBehaviour
 			#region SHare
 			if (GUI.Button(new Rect(Screen.height*0.03f, Screen.height * 0.53f, Screen.height * 0.15f, Screen.height*0.196f), texShare, mySkin.customStyles[0]))
 			{
-
+				LevelMenu.ShareApp(androidPlugin);
 			}
 			#endregion
 			isAdBefExitIsShowing = false;
