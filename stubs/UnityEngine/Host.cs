@@ -34,14 +34,15 @@ namespace StandIn
 			PlayerPrefs.Load(prefsFile);
 			Log.lines.Clear();
 			quit = false;
-			LoadNow(scene);
+			Load(scene);
 		}
 
 		internal static IEnumerable<GameObject> Live() => objects.Where(g => g.activeInHierarchy).ToList();
 
 		public static void LoadLevel(string scene) => pendingLoad = scene;
 
-		static void LoadNow(string scene)
+		/// <summary>Loads a scene at once: all objects go, static fields stay, the builder makes the new ones.</summary>
+		public static void Load(string scene)
 		{
 			pendingLoad = null;
 			foreach (GameObject g in objects.ToList()) Destroy(g);
@@ -135,7 +136,7 @@ namespace StandIn
 				destroys.Remove(d);
 				DestroyNow(d.obj);
 			}
-			if (pendingLoad != null) LoadNow(pendingLoad);
+			if (pendingLoad != null) Load(pendingLoad);
 			Time.frameCount++;
 		}
 
