@@ -41,10 +41,11 @@ public static class Scenes
 		return box;
 	}
 
-	static AudioSource Audio(GameObject g, string clip)
+	static AudioSource Audio(GameObject g, string clip, bool playOnAwake = false)
 	{
 		AudioSource source = g.AddComponent<AudioSource>();
 		source.clip = Clip(clip);
+		source.playOnAwake = playOnAwake;
 		return source;
 	}
 
@@ -57,11 +58,11 @@ public static class Scenes
 
 	static AndroidPlugin Plugin() => Obj("AndroidPlugin", Vector3.zero).AddComponent<AndroidPlugin>();
 
-	static void Menu()
+	public static void Menu()
 	{
 		GameObject target = Obj("Target", Vector3.zero);
 		GameObject music = Obj("MenuMusic", Vector3.zero);
-		Audio(music, "menuMusic");
+		Audio(music, "menuMusic", true);
 		AndroidPlugin plugin = Plugin();
 		GameObject cam = Obj("Main Camera", new Vector3(0, 4, -12), tag: "MainCamera");
 		cam.AddComponent<Camera>();
@@ -80,7 +81,7 @@ public static class Scenes
 			field.SetValue(levels, Tex(field.Name));
 	}
 
-	static void LevelMenuScene()
+	public static void LevelMenuScene()
 	{
 		GameObject g = Obj("LevelMenu", Vector3.zero);
 		Audio(g, "click");
@@ -101,7 +102,7 @@ public static class Scenes
 			});
 	}
 
-	static void About()
+	public static void About()
 	{
 		GameObject g = Obj("AboutScreen", Vector3.zero);
 		Audio(g, "click");
@@ -110,7 +111,7 @@ public static class Scenes
 		about.mySkin = Skin();
 	}
 
-	static void ShowAd() => Obj("ShowAd", Vector3.zero).AddComponent<showAd>();
+	public static void ShowAd() => Obj("ShowAd", Vector3.zero).AddComponent<showAd>();
 
 	static readonly Vector3 eye = new Vector3(0, 2, 0);
 
@@ -120,7 +121,7 @@ public static class Scenes
 	/// <summary>Checkpoint k faces 30k degrees: its eight spawn points stand in a line along it.</summary>
 	public static float CheckpointYaw(int k) => 30 * k;
 
-	static void Game()
+	public static void Game()
 	{
 		GameObject prefabs = Obj("Prefabs", new Vector3(0, -100, 0));
 		prefabs.SetActive(false);
@@ -209,7 +210,7 @@ public static class Scenes
 		enemyAI.playerObject = properties;
 		enemyAI.SparkPrefab = spark;
 		enemyAI.playerHitSound = Obj("PlayerHitSound", eye);
-		Audio(enemyAI.playerHitSound, "playerHit");
+		Audio(enemyAI.playerHitSound, "playerHit", true);
 		enemyAI.playerHitSound.SetActive(false);
 		string[] order = { "first", "second", "third", "forth", "fifth", "sixth", "seventh", "eighth", "ninth", "tenth", "eleventh" };
 		for (int k = 0; k < order.Length; k++)
@@ -248,7 +249,7 @@ public static class Scenes
 		// The helicopter: seven start points in the sky around the player.
 		GameObject apache = Prefab("Apache", "Heli");
 		Box(apache, new Vector3(4, 2, 6));
-		Audio(apache, "heli");
+		Audio(apache, "heli", true);
 		apache.AddComponent<EnemyBulletRotate>().speed = 1;
 		HeliInstantiate heli = Obj("HeliInstantiate", Vector3.zero).AddComponent<HeliInstantiate>();
 		heli.heli = apache.transform;

@@ -180,6 +180,7 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
+		public bool playOnAwake;
 		float playingUntil = -1, oneShotUntil = -1;
 		AudioClip oneShot;
 

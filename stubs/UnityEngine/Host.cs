@@ -26,15 +26,14 @@ namespace StandIn
 		/// <summary>Registers the builder that makes a scene's objects, as a scene file would.</summary>
 		public static void Register(string scene, Action builder) => scenes[scene] = builder;
 
-		/// <summary>Starts afresh: time 0, Random seeded, PlayerPrefs read from the file (or kept in memory), then the scene.</summary>
-		public static void Start(string scene, string prefsFile = null)
+		/// <summary>Starts afresh: time 0, Random seeded, PlayerPrefs read from the file (or kept in memory only).</summary>
+		public static void Start(string prefsFile = null)
 		{
 			Time.frameCount = 0;
 			UnityEngine.Random.rng = new System.Random(1);
 			PlayerPrefs.Load(prefsFile);
 			Log.lines.Clear();
 			quit = false;
-			Load(scene);
 		}
 
 		internal static IEnumerable<GameObject> Live() => objects.Where(g => g.activeInHierarchy).ToList();
@@ -73,6 +72,13 @@ namespace StandIn
 			if (c.awoken) return;
 			c.awoken = true;
 			if (c is MonoBehaviour) Send(c, "Awake");
+			if (c is Behaviour b && b.enabled) Enabled(b);
+		}
+
+		/// <summary>A behaviour comes on: an AudioSource set to play on awake plays.</summary>
+		internal static void Enabled(Behaviour b)
+		{
+			if (b is AudioSource source && source.playOnAwake) source.Play();
 		}
 
 		/// <summary>Awake for each component not yet awoken in an object and its active children.</summary>

@@ -61,7 +61,9 @@ namespace UnityEngine
 			{
 				if (isEnabled == value) return;
 				isEnabled = value;
-				if (!value && awoken && gameObject.activeInHierarchy) Host.Send(this, "OnDisable");
+				if (!awoken || !gameObject.activeInHierarchy) return;
+				if (value) Host.Enabled(this);
+				else Host.Send(this, "OnDisable");
 			}
 		}
 	}
@@ -108,7 +110,9 @@ namespace UnityEngine
 			bool was = activeInHierarchy;
 			if (!value) Host.ForEachBehaviour(this, b => { if (was && b.awoken && b.enabled) Host.Send(b, "OnDisable"); });
 			active = value;
-			if (value && activeInHierarchy && !Host.building) Host.Awaken(this);
+			if (!value || !activeInHierarchy || Host.building) return;
+			Host.ForEachBehaviour(this, b => { if (b.awoken && b.enabled) Host.Enabled(b); });
+			Host.Awaken(this);
 		}
 
 		public static GameObject Find(string name) => Host.Live().FirstOrDefault(g => g.name == name);

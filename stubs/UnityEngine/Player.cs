@@ -10,10 +10,10 @@ namespace StandIn
 {
 	public static class Player
 	{
-		/// <summary>A finger at a screen point (bottom-left origin) for the given frames: Began, held, Ended.</summary>
-		public static void Touch(float x, float y, int frames)
+		/// <summary>A finger at a screen point (bottom-left origin) for the given seconds, one frame at least: Began, held, Ended.</summary>
+		public static void Touch(float x, float y, float seconds = 0)
 		{
-			frames = Math.Max(1, frames);
+			int frames = Math.Max(1, (int)Math.Round(seconds / Time.deltaTime));
 			for (int i = 0; i < frames && !Host.quit; i++)
 			{
 				TouchPhase phase = i == 0 ? TouchPhase.Began : i == frames - 1 ? TouchPhase.Ended : TouchPhase.Stationary;
@@ -58,7 +58,8 @@ namespace StandIn
 		/// <summary>Starts the host on the scene and runs the commands until the input ends, quit, or Application.Quit.</summary>
 		public static void Run(string scene, TextReader input, TextWriter output, string prefsFile)
 		{
-			Host.Start(scene, prefsFile);
+			Host.Start(prefsFile);
+			Host.Load(scene);
 			int printed = 0;
 			string line;
 			while (!Host.quit && (line = input.ReadLine()) != null)
@@ -74,7 +75,7 @@ namespace StandIn
 						case "wait": Host.Wait(w.Length > 1 ? F(1) : Time.deltaTime); break;
 						case "click": Click(F(1), F(2)); break;
 						case "key": Key(Enum.Parse<KeyCode>(w[1])); break;
-						case "touch": Touch(F(1), F(2), w.Length > 3 ? (int)Math.Round(F(3) / Time.deltaTime) : 1); break;
+						case "touch": Touch(F(1), F(2), w.Length > 3 ? F(3) : 0); break;
 						case "drag": Drag(F(1), F(2), F(3), F(4)); break;
 						case "gui": output.WriteLine(string.Join("\n", GUI.drawn)); break;
 						case "prefs": output.WriteLine(Prefs()); break;
