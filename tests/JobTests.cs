@@ -232,6 +232,13 @@ public class JobTests
 		Assert.True(Vector3.Dot((tank.transform.rotation * Vector3.up).normalized, toPlayer.normalized) > 0.99f);
 		float taken = 999 - properties.playerHealth;
 		Assert.True(taken >= 7 && taken % 7 == 0);
+
+		foreach (GameObject enemy in (GameObject[])Play.Field(Play.Get<CharacterEnemyAI>(), "enemyWaypoints")) Object.Destroy(enemy);
+		Host.Wait(1.5f);
+		Assert.Equal(2, PlayerPrefs.GetInt("loadLevel"));
+		Object.Destroy(tank);
+		Host.Wait(1.5f);
+		Assert.Equal(3, PlayerPrefs.GetInt("loadLevel"));
 	}
 
 	[Fact]

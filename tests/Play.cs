@@ -10,6 +10,7 @@ using Xunit;
 /// <summary>Starts a scene as the player does, with the game's static state as at a fresh launch.</summary>
 static class Play
 {
+	/// <summary>before runs once the example's scenes are registered: it may set PlayerPrefs or register a changed builder.</summary>
 	public static void Start(string scene, Action before = null)
 	{
 		menu.isQuit = false;
@@ -26,14 +27,6 @@ static class Play
 		Host.Start();
 		before?.Invoke();
 		Host.Load(scene);
-	}
-
-	/// <summary>Loads a scene whose builder is the example's, with fields changed as in the inspector.</summary>
-	public static void Start(string scene, Action builder, Action change)
-	{
-		Start("Empty");
-		Host.Register("Changed", () => { builder(); change(); });
-		Host.Load("Changed");
 	}
 
 	public static T Get<T>() where T : Component => (T)UnityEngine.Object.FindObjectOfType(typeof(T));
