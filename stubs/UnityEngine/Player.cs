@@ -50,8 +50,10 @@ namespace StandIn
 			Host.Frame();
 		}
 
+		/// <summary>Active objects: name, tag, position, yaw, and the behaviours that are turned off.</summary>
 		public static string Objects() => string.Join("\n", Host.Live().Select(g =>
-			$"{g.name} [{g.tag}] {g.transform.position} yaw {g.transform.eulerAngles.y:0}"));
+			$"{g.name} [{g.tag}] {g.transform.position} yaw {g.transform.eulerAngles.y:0}"
+			+ string.Concat(g.components.OfType<Behaviour>().Where(b => !b.enabled).Select(b => " off: " + b.GetType().Name))));
 
 		public static string Prefs() => string.Join("\n", PlayerPrefs.values.Select(v => v.Key + " = " + v.Value));
 
