@@ -30,7 +30,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position, deltaPosition;
 		public TouchPhase phase;
 	}
@@ -162,12 +161,10 @@ namespace UnityEngine
 	{
 		public Dictionary<string, float> lengths = new Dictionary<string, float>();
 		public float defaultLength = 0.5f;
-		public string clip;
 		float playingUntil = -1;
 
 		public bool Play(string name)
 		{
-			clip = name;
 			playingUntil = Time.time + (lengths.TryGetValue(name, out float l) ? l : defaultLength);
 			return true;
 		}

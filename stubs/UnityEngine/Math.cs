@@ -182,8 +182,6 @@ namespace UnityEngine
 	{
 		float[] m; // row-major
 
-		public float this[int row, int col] => (m ?? new float[16])[row * 4 + col];
-
 		public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
 		{
 			Vector3 x = q * Vector3.right * s.x, y = q * Vector3.up * s.y, z = q * Vector3.forward * s.z;

@@ -14,8 +14,7 @@ namespace UnityEngine
 
 	public class Object
 	{
-		string objectName;
-		public virtual string name { get => objectName; set => objectName = value; }
+		public string name { get; set; }
 		public HideFlags hideFlags;
 		internal bool destroyed;
 
@@ -38,8 +37,7 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
-		public override string name { get => gameObject.name; set => gameObject.name = value; }
-		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+		public string tag => gameObject.tag;
 		internal bool awoken, started;
 
 		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
@@ -149,7 +147,7 @@ namespace UnityEngine
 			set => localRotation = parent == null ? value : Quaternion.Inverse(parent.rotation) * value;
 		}
 
-		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
+		public Vector3 eulerAngles => rotation.eulerAngles;
 		public Vector3 forward => rotation * Vector3.forward;
 		public Vector3 TransformDirection(Vector3 direction) => rotation * direction;
 

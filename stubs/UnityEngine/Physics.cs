@@ -44,7 +44,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public GameObject gameObject => collider.gameObject;
-		public Transform transform => collider.transform;
 	}
 
 	public static class Physics
