@@ -327,7 +327,7 @@ public class JobTests
 	{
 		Play.Start("Game");
 		Host.Frame();
-		Assert.False(Play.Get<ImageEffectBase>() != null && Camera.main.GetComponent<ImageEffectBase>().enabled);
+		Assert.False(Camera.main.GetComponent<ImageEffectBase>().enabled);
 
 		Play.Start("Game", () => SystemInfo.supportsImageEffects = true);
 		Camera.main.GetComponent<ImageEffectBase>().shader.isSupported = true;

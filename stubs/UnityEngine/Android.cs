@@ -51,8 +51,7 @@ namespace UnityEngine
 
 	public class AndroidJavaProxy
 	{
-		public readonly string javaInterface;
-		public AndroidJavaProxy(string javaInterface) { this.javaInterface = javaInterface; }
+		public AndroidJavaProxy(string javaInterface) { }
 
 		/// <summary>Called from the Java side: runs the proxy's method of that name.</summary>
 		public virtual object Invoke(string methodName, object[] args) => Host.Send(this, methodName, args);

@@ -13,9 +13,8 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static int frameCount;
-		public const float deltaTimeValue = 1f / 30;
-		public static float deltaTime => deltaTimeValue;
-		public static float time => frameCount * deltaTimeValue;
+		public static float deltaTime => 1f / 30;
+		public static float time => frameCount * deltaTime;
 	}
 
 	public static class Screen
@@ -143,8 +142,7 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
-		public Shader shader;
-		public Material(Shader shader) { this.shader = shader; name = "Material"; }
+		public Material(Shader shader) { name = "Material"; }
 	}
 
 	public class GUIText : Behaviour { }
@@ -223,8 +221,6 @@ namespace UnityEngine
 			Vector3 local = new Vector3((2 * p.x - 1) * tan * aspect, (2 * p.y - 1) * tan, 1);
 			return new Ray(transform.position, transform.rotation * local);
 		}
-
-		public Ray ScreenPointToRay(Vector3 p) => ViewportPointToRay(new Vector3(p.x / Screen.width, p.y / Screen.height, 0));
 	}
 
 	public struct TreeInstance

@@ -171,8 +171,9 @@ namespace StandIn
 		static void Destroy(GameObject g)
 		{
 			if (g.destroyed) return;
-			if (g.activeInHierarchy) ForEachBehaviour(g, b => { if (b.awoken && b.enabled) Send(b, "OnDisable"); });
 			foreach (Transform child in g.transform.children.ToList()) Destroy(child.gameObject);
+			if (g.activeInHierarchy)
+				foreach (Behaviour b in g.components.OfType<Behaviour>()) if (b.awoken && b.enabled) Send(b, "OnDisable");
 			g.transform.parent = null;
 			foreach (Component c in g.components) c.destroyed = true;
 			g.destroyed = true;
