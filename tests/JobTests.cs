@@ -300,8 +300,8 @@ public class JobTests
 
 		Assert.False(Play.Logged("sound gameEnd"));
 		foreach (GameObject vehicle in vehicles) Object.Destroy(vehicle);
-		Host.Wait(0.1f);
-		Assert.True(Play.Logged("sound gameEnd"));
+		Host.Wait(6);
+		Assert.Equal(1, Log.lines.Count(l => l == "sound gameEnd"));
 	}
 
 	[Fact]

@@ -26,6 +26,7 @@ public class ObjectGenerator : UnityEngine.MonoBehaviour
     public bool genOnTrigger;
     public bool checkTerrainHeight = true;
     private bool isTriggerDone;
+    private bool isGameEnd;
     public bool genUnlimitedObjects;
     private TerrainHandler objTerrainHandler;
     private int totalGenerated;
@@ -76,13 +77,15 @@ public class ObjectGenerator : UnityEngine.MonoBehaviour
     void Update()
     {
         // The end check runs only after the trigger has fired. Once no object tagged enemyTag
-        // remains, the end sound plays and the return skips timed generation for that frame.
-        if (isLastGeneratingPoint && isTriggerDone)
+        // remains, the game ends: the end sound plays once and the return skips timed generation
+        // for that frame.
+        if (isLastGeneratingPoint && isTriggerDone && !isGameEnd)
         {
             UnityEngine.GameObject[] enemigos;
             enemigos = UnityEngine.GameObject.FindGameObjectsWithTag(enemyTag);
             if (enemigos.Length == 0)
             {
+                isGameEnd = true;
                 if (soundOnGameEnd.Length > 0)
                 {
                     audio.Stop();
