@@ -42,6 +42,10 @@ public class JobTests
 		Player.Key(KeyCode.Escape);
 		Player.Click(400, 450);
 		Assert.True(Host.quit);
+
+		Play.Start("Menu", () => Host.Register("Menu", () => { Scenes.Menu(); Camera.main.transform.rotation = Quaternion.Euler(-10, 0, 0); }));
+		Host.Frame();
+		Assert.InRange(Camera.main.transform.eulerAngles.x, 349.9f, 350.1f);
 	}
 
 	[Fact]

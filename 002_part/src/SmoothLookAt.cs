@@ -34,6 +34,7 @@ public class SmoothLookAt : MonoBehaviour  {
 
 	/// <summary>
 	/// Starting yaw and pitch come from the current rotation, so the first LateUpdate doesn't jump.
+	/// The pitch is read as -180 to 180, so a camera pitched up (x near 350) stays within the limits.
 	/// </summary>
 	public void Start () 
 	{
@@ -41,6 +42,7 @@ public class SmoothLookAt : MonoBehaviour  {
 		Vector3 angles = transform.eulerAngles;
 		x = angles.y;
 		y = angles.x;
+		if (y > 180) y -= 360;
 		
 		distanceCurrent = distanceInitial; 
 	
