@@ -13,10 +13,6 @@ public class MouseLock : MonoBehaviour
 		this.maximumX = 360f;
 		this.minimumY = -20f;
 		this.maximumY = 20f;
-		// The rotate area is the left 80% of the screen at full height; on a 1000-pixel-wide
-		// screen touches with x from 0 to 800 turn the view, leaving the right strip for other
-		// controls.
-		this.rectRotate = new Rect(0f, 0f, (float)Screen.width - (float)Screen.width * 0.2f, (float)Screen.height);
 	}
 
 	public void Start()
@@ -27,6 +23,10 @@ public class MouseLock : MonoBehaviour
 			this.rigidbody.freezeRotation = true;
 		}
 		this.originalRotation = this.transform.localRotation;
+		// The rotate area is the left 80% of the screen at full height; on a 1000-pixel-wide
+		// screen touches with x from 0 to 800 turn the view, leaving the right strip for other
+		// controls.
+		this.rectRotate = new Rect(0f, 0f, (float)Screen.width - (float)Screen.width * 0.2f, (float)Screen.height);
 	}
 
 	public void Update()

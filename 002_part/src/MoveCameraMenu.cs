@@ -14,9 +14,9 @@ public class MoveCameraMenu : MonoBehaviour {
 	private int unlockedLevels;
 
 	/// <summary>
-	/// Screen size is read once here, and every rect below scales from these two values.
+	/// Screen size is read once here, at Awake, and every rect below scales from these two values.
 	/// </summary>
-	public MoveCameraMenu()
+	public void Awake()
 	{
 		SW = Screen.width;
 		SH = Screen.height;

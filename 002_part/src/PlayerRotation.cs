@@ -53,11 +53,10 @@ public class PlayerRotation : MonoBehaviour {
 	public AnimationClip aniReload;
 	public AnimationClip aniGetHit;
 	/// <summary>
-	/// Read once when the component is created, so every HUD rectangle uses the resolution at that
-	/// moment.
+	/// Read once at Awake, so every HUD rectangle uses the resolution at that moment.
 	/// </summary>
-	float SW = Screen.width;
-	float SH = Screen.height;
+	float SW;
+	float SH;
 	public GUISkin guiSkin;
 	Texture texPause, texFire, texReload , texSnipper , texRL, texSecGun, texDifGun , texStand , texSit ;
 	Texture targetPointer , texDReload , clockBG , clockFG , texResume , texRestart , texMenu , texBG;
@@ -96,6 +95,8 @@ public class PlayerRotation : MonoBehaviour {
 		// Static flags survive Application.LoadLevel, so they are reset here or a restarted scene
 		// would open paused or zoomed in.
 		bestScore = PlayerPrefs.GetInt("bestScore",0);
+		SW = Screen.width;
+		SH = Screen.height;
 	}
 
 	public void Start()

@@ -82,7 +82,7 @@ public class menu : MonoBehaviour
 	}
 	public GameObject MenuAudio;
 	bool isAdBefExitIsShowing;
-	public menu()
+	public void Awake()
 	{
 		SW = Screen.width;
 		SH = Screen.height;
