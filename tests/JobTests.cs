@@ -200,6 +200,8 @@ public class JobTests
 		float health = Play.Get<PlayerProperties>().playerHealth;
 		Host.Wait(1);
 		Assert.True(Play.Get<PlayerProperties>().playerHealth < health);
+		Host.Wait(12);
+		Assert.Equal(2, Log.lines.Count(l => l == "sound playerHit"));
 
 		for (int i = 0; i < 45 && PlayerPrefs.GetInt("unlockedLevels") < 1; i++) Play.Fire(1);
 		Host.Frame();
@@ -212,6 +214,9 @@ public class JobTests
 		Assert.True(Camera.main.animation.isPlaying);
 		Assert.InRange(Camera.main.transform.eulerAngles.y, 29, 31);
 		Assert.Equal(3, GameObject.FindGameObjectsWithTag("Enemy1").Length);
+		health = Play.Get<PlayerProperties>().playerHealth;
+		Host.Frame();
+		Assert.Equal(0.38f, health - Play.Get<PlayerProperties>().playerHealth, 3);
 
 		Play.Start("Game", () => PlayerPrefs.SetInt("loadLevel", 10));
 		Host.Wait(0.1f);

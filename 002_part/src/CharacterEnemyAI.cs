@@ -287,7 +287,7 @@ public class CharacterEnemyAI : MonoBehaviour
 				}
 			}
 		}
-		else
+		else if (!(bool)PlayerRotation.isPause)
 		{
 			this.isWasPause = false;
 		}
@@ -354,13 +354,14 @@ public class CharacterEnemyAI : MonoBehaviour
 					{
 						if (this.isPlaySound && !this.isPlayerHitSoundActive)
 						{
-							// While the hit sound is inactive, every hitting frame schedules
-							// another Invoke, so several can queue before the flag is set.
+							// The flag is raised as the sound is scheduled, so only one Invoke
+							// is queued until disablePlayerHitSound lowers it again.
+							this.isPlayerHitSoundActive = true;
 							Invoke("activePlayerHitSound", UnityEngine.Random.Range(3, 4));
 						}
-						// loadLevel is read once in Start, so it gives the damage tier of the
-						// checkpoint resumed from, not the current one.
-						this.playerObject.playerHealth = this.playerObject.playerHealth - this.healthRatio[this.loadLevel];
+						// The saved loadLevel, which each wave updates, gives the damage tier of
+						// the current checkpoint.
+						this.playerObject.playerHealth = this.playerObject.playerHealth - this.healthRatio[PlayerPrefs.GetInt("loadLevel", 0)];
 						if (this.playerObject.playerHealth <= 0)
 						{
 							// Disables the object that was hit once health reaches zero or below.
