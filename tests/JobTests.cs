@@ -149,6 +149,15 @@ public class JobTests
 		Player.Click(1210, 330);
 		Host.Frame();
 		Assert.Equal(40, Camera.main.fieldOfView);
+
+		Host.Wait(1);
+		Player.Click(80, 130);
+		Play.Fire();
+		Player.Drag(600, 100, 600, 400);
+		Player.Click(80, 250);
+		Play.Fire();
+		Host.Wait(0.5f);
+		Assert.Empty(GameObject.FindGameObjectsWithTag("Enemy1"));
 	}
 
 	[Fact]

@@ -232,7 +232,7 @@ public class PlayerRotation : MonoBehaviour {
 				GameObject.Find("Apache(Clone)").GetComponent<AudioSource>().enabled = false;
 
 			if(SPlayerProperties.playerHealth == 1000){
-				newBarWidth = currentHealth /100 * (btnHealthWidth/1.23f) ;
+				newBarWidth = SPlayerProperties.playerHealth /1000 * (btnHealthWidth/1.23f) ;
 			}
 			else{
 				currentHealth = SPlayerProperties.playerHealth;
@@ -512,6 +512,8 @@ public class PlayerRotation : MonoBehaviour {
 
 	public virtual IEnumerator checkHit()
 	{
+		// Each shot keeps its own hit, so a later shot cannot move a rocket's explosion.
+		RaycastHit hit;
 		// The ray goes through the screen centre, where the crosshair is drawn.
 		Ray ray = Camera.main.ViewportPointToRay( new Vector3(0.5f, 0.5f, 0) );
 
