@@ -55,7 +55,7 @@ public class waypoint : MonoBehaviour{
 			SPlayerRotation.bestScore = bestScore;
 			isNextPointActive = true;
 		
-			if(Camera.main.transform.eulerAngles != wayPointRotation[i-1])		
+			if(Camera.main.transform.forward != (wayPointRotation[i-1] - Camera.main.transform.position).normalized)		
 				isRotate = true;
 
 			StartCoroutine(wait());
