@@ -97,6 +97,7 @@ public class AndroidLeaderboardClient : ILeaderboardListener
 	public void signOut()
 	{
 		isLoginInProcess = false;
+		isLogin = false;
 		javaObject.Call("signOut");
 	}
 	
