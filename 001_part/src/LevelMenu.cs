@@ -97,7 +97,7 @@ public class LevelMenu : MonoBehaviour, ILeaderboardListener {
 		}
 		// All Rects are built once from the screen size at Awake, so a later resolution or
 		// orientation change does not move them.
-		rectPlay = new Rect((SW/2-SW*0.02f/2)+SW*0.15f-SW*playBtnWidth/2
+		rectPlay = new Rect((SW/2-SW*0.02f/2)+SW*0.15f-playBtnWidth/2
 			                              ,SH*0.25f/2-5+(SH*0.3f/2-SH*playBtnHeight/2),SW*playBtnWidth,SH*playBtnHeight);
 		rectLavelTexture = new Rect(SW*0.5f,SH*0.3f/2,SW*levelBtnWidth,SH*levelBtnHeight);
 		PlayBg = new Rect(SW/2-SW*0.02f/2,SH*0.25f/2-5,SW*0.3f,SH*0.3f);
