@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using UnityScript.Lang;
 
 [Serializable]
 public class CharacterEnemyAI : MonoBehaviour
@@ -121,25 +120,25 @@ public class CharacterEnemyAI : MonoBehaviour
 		this.animationStopTime = 4;
 	}
 
-	new public void Start()
+	public void Start()
 	{
 		// Any stored value other than "True" turns enemy sound off.
-		this.isPlaySound = (!(PlayerPrefs.GetString("MusicOn", "True") == "True")) ? false : true;
+		this.isPlaySound = PlayerPrefs.GetString("MusicOn", "True") == "True";
 		AdController.initAdWithSectionId("YOUR_AD_SECTION_ID", AdController.TYPE_DISPLAY);
 		AdController.loadAdToCache();
-		if ((bool)GameObject.Find("Sparks(Clone)"))
+		if (GameObject.Find("Sparks(Clone)"))
 		{
 			UnityEngine.Object.Destroy(GameObject.Find("Sparks(Clone)"));
 		}
 		// A saved loadLevel of n marks checkpoints 0..n-1 as done, so play resumes at checkpoint
 		// n. Example: 3 marks 0, 1 and 2.
-		int val = PlayerPrefs.GetInt("loadLevel", 0);
-		this.loadLevel = val;
+		int savedLevel = PlayerPrefs.GetInt("loadLevel", 0);
+		this.loadLevel = savedLevel;
 		// Resuming past the first checkpoint skips its auto spawn and starts with
 		// isCheckPointsClear set, so waypoint progression can continue.
-		if (val > 0)
+		if (savedLevel > 0)
 		{
-			val -= 1;
+			savedLevel -= 1;
 			isCheckPointsClear = true;
 			this.isEnemyActive[0] = true;
 		}
@@ -150,7 +149,7 @@ public class CharacterEnemyAI : MonoBehaviour
 		// Index 0 is set above, so the loop only touches indices 1..10.
 		for (int i = 0; i < NUMBER_OF_CHECKPOINTS; i++)
 		{
-			if (i != 0 && i <= val)
+			if (i != 0 && i <= savedLevel)
 			{
 				this.isEnemyActive[i] = true;
 				continue;
@@ -167,10 +166,10 @@ public class CharacterEnemyAI : MonoBehaviour
 		AdController.loadAd();
 	}
 
-	new public void Update()
+	public void Update()
 	{
 		// Progression and firing run only while playing and unpaused.
-		if ((bool)menu.isPlay && !PlayerRotation.isPause)
+		if (menu.isPlay && !PlayerRotation.isPause)
 		{
 			// The first wave waits until two seconds of game time have passed.
 			if (!this.isEnemyActive[0] && !(Time.time <= 2))
@@ -180,7 +179,7 @@ public class CharacterEnemyAI : MonoBehaviour
 			}
 			// Only one branch runs per raised flag. Each spawn method clears the flag and marks
 			// its checkpoint active, so the next checkpoint waits for the flag to rise again.
-			if ((bool)waypoint.isNextPointActive)
+			if (waypoint.isNextPointActive)
 			{
 				if (!this.isEnemyActive[1])
 				{
@@ -265,29 +264,29 @@ public class CharacterEnemyAI : MonoBehaviour
 		}
 		// This hides sparks, flames and audio once, on the first paused frame. Every unpaused
 		// frame resets isWasPause for the next pause.
-		if ((bool)PlayerRotation.isPause && !this.isWasPause)
+		if (PlayerRotation.isPause && !this.isWasPause)
 		{
 			this.isWasPause = true;
 			for (int i = 0; i < NUMBER_OF_CHARACTER_ENEMY; i++)
 			{
 				// A null entry is an enemy that has been destroyed, or a slot that was never
 				// spawned.
-				if (!(this.enemyWaypoints[i] != null))
+				if (this.enemyWaypoints[i] == null)
 				{
 					continue;
 				}
-				Transform val = this.enemyWaypoints[i].transform.Find("Sparks");
-				Transform val2 = this.enemyWaypoints[i].transform.Find("Flame");
-				val.gameObject.SetActive(false);
-				val2.gameObject.SetActive(false);
+				Transform sparks = this.enemyWaypoints[i].transform.Find("Sparks");
+				Transform flame = this.enemyWaypoints[i].transform.Find("Flame");
+				sparks.gameObject.SetActive(false);
+				flame.gameObject.SetActive(false);
 				if (this.isPlaySound)
 				{
-					Transform val3 = this.enemyWaypoints[i].transform.Find("EnemyAudio");
-					val3.gameObject.SetActive(false);
+					Transform enemyAudio = this.enemyWaypoints[i].transform.Find("EnemyAudio");
+					enemyAudio.gameObject.SetActive(false);
 				}
 			}
 		}
-		else if (!(bool)PlayerRotation.isPause)
+		else if (!PlayerRotation.isPause)
 		{
 			this.isWasPause = false;
 		}
@@ -299,9 +298,9 @@ public class CharacterEnemyAI : MonoBehaviour
 	/// </summary>
 	public void EnemyActive()
 	{
-		if ((bool?)PlayerRotation.isPause != true)
+		if (!PlayerRotation.isPause)
 		{
-			if (this.nextEnemyActive >= 8)
+			if (this.nextEnemyActive >= NUMBER_OF_CHARACTER_ENEMY)
 			{
 				CancelInvoke("EnemyActive");
 			}
@@ -331,9 +330,9 @@ public class CharacterEnemyAI : MonoBehaviour
 	/// </summary>
 	public void OnFireEnemy()
 	{
-		if ((bool?)PlayerRotation.isPause != true)
+		if (!PlayerRotation.isPause)
 		{
-			Vector3 val = default(Vector3);
+			Vector3 toCamera = default(Vector3);
 			for (int i = 0; i < this.NUMBER_OF_CHARACTER_ENEMY; i++)
 			{
 				if (this.enemyWaypoints[i] == null)
@@ -344,12 +343,9 @@ public class CharacterEnemyAI : MonoBehaviour
 				{
 					continue;
 				}
-				val = Camera.main.transform.position - this.enemyWaypoints[i].transform.position;
-				if (Physics.Raycast(this.enemyWaypoints[i].transform.position + new Vector3(0, 1, 0), val, out this.hit))
+				toCamera = Camera.main.transform.position - this.enemyWaypoints[i].transform.position;
+				if (Physics.Raycast(this.enemyWaypoints[i].transform.position + new Vector3(0, 1, 0), toCamera, out this.hit))
 				{
-					// These reflected vectors are computed but nothing reads them.
-					Vector3 position = hit.point - this.enemyWaypoints[i].transform.position;
-					Vector3 position2 = Vector3.Reflect(position, hit.normal);
 					if (hit.collider.tag == "Player")
 					{
 						if (this.isPlaySound && !this.isPlayerHitSoundActive)
@@ -378,7 +374,7 @@ public class CharacterEnemyAI : MonoBehaviour
 	/// </summary>
 	private void activePlayerHitSound()
 	{
-		if ((bool?)PlayerRotation.isPause != true)
+		if (!PlayerRotation.isPause)
 		{
 			playerHitSound.SetActive(true);
 			this.isPlayerHitSoundActive = true;
@@ -398,15 +394,14 @@ public class CharacterEnemyAI : MonoBehaviour
 	/// </summary>
 	public void StartEffects()
 	{
-		int num = UnityEngine.Random.Range(0, 8);
+		int randomEnemy = UnityEngine.Random.Range(0, NUMBER_OF_CHARACTER_ENEMY);
 		CancelInvoke("spark");
-		if ((bool?)PlayerRotation.isPause != true)
+		if (!PlayerRotation.isPause)
 		{
 			for (int i = 0; i < NUMBER_OF_CHARACTER_ENEMY; i++)
 			{
-				// The Range(0, 8) here, and in spark, yields 0..7, which matches the eight enemy
-				// slots.
-				if (this.enemyWaypoints[i] != null && num == i && i % 2 == 0)
+				// The Range here, and in spark, yields 0..7, one of the eight enemy slots.
+				if (this.enemyWaypoints[i] != null && randomEnemy == i && i % 2 == 0)
 				{
 					this.enemyWaypoints[i].GetComponent<Animation>().Play("FireSitting");
 				}
@@ -421,8 +416,8 @@ public class CharacterEnemyAI : MonoBehaviour
 	/// </summary>
 	public void spark()
 	{
-		int num = UnityEngine.Random.Range(0, 8);
-		if ((bool?)PlayerRotation.isPause != true)
+		int randomEnemy = UnityEngine.Random.Range(0, NUMBER_OF_CHARACTER_ENEMY);
+		if (!PlayerRotation.isPause)
 		{
 			for (int i = 0; i < NUMBER_OF_CHARACTER_ENEMY; i++)
 			{
@@ -434,30 +429,30 @@ public class CharacterEnemyAI : MonoBehaviour
 				{
 					continue;
 				}
-				if (this.enemyWaypoints[num] == null)
+				if (this.enemyWaypoints[randomEnemy] == null)
 				{
 					continue;
 				}
-				if (!this.enemyWaypoints[num].activeSelf)
+				if (!this.enemyWaypoints[randomEnemy].activeSelf)
 				{
 					continue;
 				}
-				this.enemyWaypoints[num].GetComponent<Animation>().Play("Fire");
-				Transform val = this.enemyWaypoints[num].transform.Find("Sparks");
-				Transform val2 = this.enemyWaypoints[num].gameObject.transform.Find("Flame");
+				this.enemyWaypoints[randomEnemy].GetComponent<Animation>().Play("Fire");
+				Transform sparks = this.enemyWaypoints[randomEnemy].transform.Find("Sparks");
+				Transform flame = this.enemyWaypoints[randomEnemy].gameObject.transform.Find("Flame");
 				// The direction points from the player's fire position toward the enemy, so
 				// negating it below sends the spark toward the player at 60 units per second.
-				Vector3 val3 = (val.gameObject.transform.position - SPlayerRotation.enemyFirePos.gameObject.transform.position).normalized;
-				GameObject val4 = (GameObject)UnityEngine.Object.Instantiate(SparkPrefab, val2.gameObject.transform.position, val2.gameObject.transform.rotation);
+				Vector3 direction = (sparks.gameObject.transform.position - SPlayerRotation.enemyFirePos.gameObject.transform.position).normalized;
+				GameObject sparkClone = (GameObject)UnityEngine.Object.Instantiate(SparkPrefab, flame.gameObject.transform.position, flame.gameObject.transform.rotation);
 				if (this.isPlaySound)
 				{
-					Transform val5 = this.enemyWaypoints[num].transform.Find("EnemyAudio");
-					val5.gameObject.SetActive(true);
+					Transform enemyAudio = this.enemyWaypoints[randomEnemy].transform.Find("EnemyAudio");
+					enemyAudio.gameObject.SetActive(true);
 				}
-				val2.gameObject.SetActive(true);
-				val4.GetComponent<Rigidbody>().velocity = -val3 * (float)60;
+				flame.gameObject.SetActive(true);
+				sparkClone.GetComponent<Rigidbody>().velocity = -direction * 60;
 				// Each spark object lives only 0.7 seconds.
-				UnityEngine.Object.Destroy(val4, 0.7f);
+				UnityEngine.Object.Destroy(sparkClone, 0.7f);
 			}
 		}
 	}
@@ -468,20 +463,20 @@ public class CharacterEnemyAI : MonoBehaviour
 	/// </summary>
 	public void StopEffects()
 	{
-		if ((bool?)PlayerRotation.isPause != true)
+		if (!PlayerRotation.isPause)
 		{
 			for (int i = 0; i < NUMBER_OF_CHARACTER_ENEMY; i++)
 			{
-				if (!(this.enemyWaypoints[i] != null))
+				if (this.enemyWaypoints[i] == null)
 				{
 					continue;
 				}
-				Transform val = this.enemyWaypoints[i].transform.Find("Sparks");
-				Transform val2 = this.enemyWaypoints[i].transform.Find("Flame");
-				val2.gameObject.SetActive(false);
-				val.gameObject.SetActive(false);
-				Transform val3 = this.enemyWaypoints[i].transform.Find("EnemyAudio");
-				val3.gameObject.SetActive(false);
+				Transform sparks = this.enemyWaypoints[i].transform.Find("Sparks");
+				Transform flame = this.enemyWaypoints[i].transform.Find("Flame");
+				flame.gameObject.SetActive(false);
+				sparks.gameObject.SetActive(false);
+				Transform enemyAudio = this.enemyWaypoints[i].transform.Find("EnemyAudio");
+				enemyAudio.gameObject.SetActive(false);
 				CancelInvoke("spark");
 			}
 		}
@@ -493,7 +488,7 @@ public class CharacterEnemyAI : MonoBehaviour
 	/// </summary>
 	public void AllEnemyDestroy()
 	{
-		if (!(this.enemyWaypoints[0] != null) && !(this.enemyWaypoints[1] != null) && !(this.enemyWaypoints[2] != null) && !(this.enemyWaypoints[3] != null) && !(this.enemyWaypoints[4] != null) && !(this.enemyWaypoints[5] != null) && !(this.enemyWaypoints[6] != null) && !(this.enemyWaypoints[7] != null) && !(GameObject.Find("MiniTank(Clone)") != null))
+		if (this.enemyWaypoints[0] == null && this.enemyWaypoints[1] == null && this.enemyWaypoints[2] == null && this.enemyWaypoints[3] == null && this.enemyWaypoints[4] == null && this.enemyWaypoints[5] == null && this.enemyWaypoints[6] == null && this.enemyWaypoints[7] == null && GameObject.Find("MiniTank(Clone)") == null)
 		{
 			isCheckPointsClear = true;
 			ResetAll();
@@ -516,8 +511,8 @@ public class CharacterEnemyAI : MonoBehaviour
 			enemyWaypoints[i].SetActive(true);
 			if (!this.isPlaySound)
 			{
-				Transform val = this.enemyWaypoints[i].transform.Find("EnemyAudio");
-				val.gameObject.SetActive(false);
+				Transform enemyAudio = this.enemyWaypoints[i].transform.Find("EnemyAudio");
+				enemyAudio.gameObject.SetActive(false);
 			}
 		}
 		this.isEnemyActive[0] = true;
@@ -553,10 +548,10 @@ public class CharacterEnemyAI : MonoBehaviour
 		for (int i = 0; i < 3; i++)
 		{
 			this.enemyWaypoints[i].SetActive(true);
-			Transform val = this.enemyWaypoints[i].transform.Find("EnemyAudio");
+			Transform enemyAudio = this.enemyWaypoints[i].transform.Find("EnemyAudio");
 			if (!this.isPlaySound)
 			{
-				val.gameObject.SetActive(false);
+				enemyAudio.gameObject.SetActive(false);
 			}
 		}
 		this.isEnemyActive[1] = true;
@@ -587,8 +582,8 @@ public class CharacterEnemyAI : MonoBehaviour
 			this.enemyWaypoints[i].SetActive(true);
 			if (!this.isPlaySound)
 			{
-				Transform val = this.enemyWaypoints[i].transform.Find("EnemyAudio");
-				val.gameObject.SetActive(false);
+				Transform enemyAudio = this.enemyWaypoints[i].transform.Find("EnemyAudio");
+				enemyAudio.gameObject.SetActive(false);
 			}
 		}
 		this.isEnemyActive[2] = true;
@@ -617,8 +612,8 @@ public class CharacterEnemyAI : MonoBehaviour
 			this.enemyWaypoints[i].SetActive(true);
 			if (!this.isPlaySound)
 			{
-				Transform val = this.enemyWaypoints[i].transform.Find("EnemyAudio");
-				val.gameObject.SetActive(false);
+				Transform enemyAudio = this.enemyWaypoints[i].transform.Find("EnemyAudio");
+				enemyAudio.gameObject.SetActive(false);
 			}
 		}
 		this.isEnemyActive[3] = true;
@@ -647,8 +642,8 @@ public class CharacterEnemyAI : MonoBehaviour
 			this.enemyWaypoints[i].SetActive(true);
 			if (!this.isPlaySound)
 			{
-				Transform val = this.enemyWaypoints[i].transform.Find("EnemyAudio");
-				val.gameObject.SetActive(false);
+				Transform enemyAudio = this.enemyWaypoints[i].transform.Find("EnemyAudio");
+				enemyAudio.gameObject.SetActive(false);
 			}
 		}
 		this.isEnemyActive[4] = true;
@@ -677,8 +672,8 @@ public class CharacterEnemyAI : MonoBehaviour
 			this.enemyWaypoints[i].SetActive(true);
 			if (!this.isPlaySound)
 			{
-				Transform val = this.enemyWaypoints[i].transform.Find("EnemyAudio");
-				val.gameObject.SetActive(false);
+				Transform enemyAudio = this.enemyWaypoints[i].transform.Find("EnemyAudio");
+				enemyAudio.gameObject.SetActive(false);
 			}
 		}
 		this.isEnemyActive[5] = true;
@@ -707,8 +702,8 @@ public class CharacterEnemyAI : MonoBehaviour
 			this.enemyWaypoints[i].SetActive(true);
 			if (!this.isPlaySound)
 			{
-				Transform val = this.enemyWaypoints[i].transform.Find("EnemyAudio");
-				val.gameObject.SetActive(false);
+				Transform enemyAudio = this.enemyWaypoints[i].transform.Find("EnemyAudio");
+				enemyAudio.gameObject.SetActive(false);
 			}
 		}
 		this.isEnemyActive[6] = true;
@@ -737,8 +732,8 @@ public class CharacterEnemyAI : MonoBehaviour
 			this.enemyWaypoints[i].SetActive(true);
 			if (!this.isPlaySound)
 			{
-				Transform val = this.enemyWaypoints[i].transform.Find("EnemyAudio");
-				val.gameObject.SetActive(false);
+				Transform enemyAudio = this.enemyWaypoints[i].transform.Find("EnemyAudio");
+				enemyAudio.gameObject.SetActive(false);
 			}
 		}
 		this.isEnemyActive[7] = true;
@@ -768,8 +763,8 @@ public class CharacterEnemyAI : MonoBehaviour
 			this.enemyWaypoints[i].SetActive(true);
 			if (!this.isPlaySound)
 			{
-				Transform val = this.enemyWaypoints[i].transform.Find("EnemyAudio");
-				val.gameObject.SetActive(false);
+				Transform enemyAudio = this.enemyWaypoints[i].transform.Find("EnemyAudio");
+				enemyAudio.gameObject.SetActive(false);
 			}
 		}
 		this.isEnemyActive[8] = true;
@@ -798,8 +793,8 @@ public class CharacterEnemyAI : MonoBehaviour
 			this.enemyWaypoints[i].SetActive(true);
 			if (!this.isPlaySound)
 			{
-				Transform val = this.enemyWaypoints[i].transform.Find("EnemyAudio");
-				val.gameObject.SetActive(false);
+				Transform enemyAudio = this.enemyWaypoints[i].transform.Find("EnemyAudio");
+				enemyAudio.gameObject.SetActive(false);
 			}
 		}
 		this.isEnemyActive[9] = true;
@@ -828,8 +823,8 @@ public class CharacterEnemyAI : MonoBehaviour
 			this.enemyWaypoints[i].SetActive(true);
 			if (!this.isPlaySound)
 			{
-				Transform val = this.enemyWaypoints[i].transform.Find("EnemyAudio");
-				val.gameObject.SetActive(false);
+				Transform enemyAudio = this.enemyWaypoints[i].transform.Find("EnemyAudio");
+				enemyAudio.gameObject.SetActive(false);
 			}
 		}
 		this.isEnemyActive[10] = true;
@@ -865,8 +860,8 @@ public class CharacterEnemyAI : MonoBehaviour
 
 	public void OnMiniTankActive()
 	{
-		GameObject val = (GameObject)UnityEngine.Object.Instantiate(miniTankPrefab[tankActiveIndex], miniTankArray[tankActiveIndex].transform.position, miniTankArray[tankActiveIndex].transform.rotation);
-		val.SetActive(true);
+		GameObject miniTank = (GameObject)UnityEngine.Object.Instantiate(miniTankPrefab[tankActiveIndex], miniTankArray[tankActiveIndex].transform.position, miniTankArray[tankActiveIndex].transform.rotation);
+		miniTank.SetActive(true);
 	}
 
 	public void ResetAll()
