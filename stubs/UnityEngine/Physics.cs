@@ -35,7 +35,7 @@ namespace UnityEngine
 
 	public struct RaycastHit
 	{
-		public Vector3 point, normal;
+		public Vector3 point;
 		public float distance;
 		public Collider collider;
 	}
@@ -71,7 +71,6 @@ namespace UnityEngine
 			foreach (Collider c in Colliders().Where(c => !c.isTrigger))
 			{
 				float near = float.NegativeInfinity, far = float.PositiveInfinity;
-				int axis = 0;
 				Vector3 min = c.Min, max = c.Max;
 				for (int a = 0; a < 3 && near <= far; a++)
 				{
@@ -83,19 +82,16 @@ namespace UnityEngine
 					}
 					float t1 = (lo - o) / dir, t2 = (hi - o) / dir;
 					if (t1 > t2) (t1, t2) = (t2, t1);
-					if (t1 > near) { near = t1; axis = a; }
+					if (t1 > near) near = t1;
 					far = MathF.Min(far, t2);
 				}
 				if (near > far || near < 0 || near > distance || near >= hit.distance) continue;
-				Vector3 normal = Vector3.zero;
-				normal = Set(normal, axis, -MathF.Sign(Get(d, axis)));
-				hit = new RaycastHit { point = origin + d * near, normal = normal, distance = near, collider = c };
+				hit = new RaycastHit { point = origin + d * near, distance = near, collider = c };
 			}
 			return hit.collider != null;
 		}
 
 		static float Get(Vector3 v, int a) => a == 0 ? v.x : a == 1 ? v.y : v.z;
-		static Vector3 Set(Vector3 v, int a, float f) { if (a == 0) v.x = f; else if (a == 1) v.y = f; else v.z = f; return v; }
 
 		/// <summary>Each live collider whose box comes within radius of the point.</summary>
 		public static Collider[] OverlapSphere(Vector3 position, float radius) =>
