@@ -34,7 +34,7 @@ public class HeliInstantiate : MonoBehaviour {
 			
 			isHeliInstantiate = true;
 			
-			Transform clone = Instantiate(heli,heliStartPosition[heliPos].position, Quaternion.identity) as Transform;
+			Instantiate(heli,heliStartPosition[heliPos].position, Quaternion.identity);
 		}
 		
 		// When no clone is left, the next spawn is scheduled 180 seconds later.

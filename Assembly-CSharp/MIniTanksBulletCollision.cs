@@ -9,11 +9,11 @@ public class MIniTanksBulletCollision : MonoBehaviour
 	/// <summary>
 	/// Each collision with a "Player" object subtracts a flat 7 health.
 	/// </summary>
-	new public void OnCollisionEnter(Collision other)
+	public void OnCollisionEnter(Collision other)
 	{
 		if (other.gameObject.tag == "Player")
 		{
-			this.playerObject.playerHealth = this.playerObject.playerHealth - (float)7;
+			this.playerObject.playerHealth = this.playerObject.playerHealth - 7;
 		}
 	}
 }

@@ -26,7 +26,7 @@ public class MouseLock : MonoBehaviour
 		// The rotate area is the left 80% of the screen at full height; on a 1000-pixel-wide
 		// screen touches with x from 0 to 800 turn the view, leaving the right strip for other
 		// controls.
-		this.rectRotate = new Rect(0f, 0f, (float)Screen.width - (float)Screen.width * 0.2f, (float)Screen.height);
+		this.rectRotate = new Rect(0f, 0f, Screen.width - Screen.width * 0.2f, Screen.height);
 	}
 
 	public void Update()
@@ -103,11 +103,11 @@ public class MouseLock : MonoBehaviour
 		// A single wrap by 360 only; angles beyond plus or minus 720 are then left to the clamp.
 		// With the default X limits of -360 to 360 the yaw is effectively held in that range
 		// rather than wrapping freely.
-		if (!(angle >= -360f))
+		if (angle < -360f)
 		{
 			angle += 360f;
 		}
-		if (!(angle <= 360f))
+		if (angle > 360f)
 		{
 			angle -= 360f;
 		}

@@ -164,7 +164,7 @@ public class ObjectGenerator : UnityEngine.MonoBehaviour
         else
         {
             // Random yaw only, so objects stay upright.
-            UnityEngine.GameObject obj = UnityEngine.Object.Instantiate(objToGenerate, genPosition, UnityEngine.Quaternion.Euler(0f, UnityEngine.Random.Range(0f, 360f), 0f)) as UnityEngine.GameObject;
+            UnityEngine.Object.Instantiate(objToGenerate, genPosition, UnityEngine.Quaternion.Euler(0f, UnityEngine.Random.Range(0f, 360f), 0f));
         }
     }
 
@@ -173,7 +173,6 @@ public class ObjectGenerator : UnityEngine.MonoBehaviour
         GenPoints genPoin;
 
         int i = 0;
-        int objIndex = 0;
 
         for (i = 0; i < genratePoints.Length; i++)
         {
@@ -241,19 +240,17 @@ public class TerrainHandler
     /// </summary>
     public UnityEngine.Vector3 TerrainFloor(UnityEngine.Vector3 position)
     {
-        UnityEngine.Vector3 realPos = position;
         UnityEngine.RaycastHit terrainHeight = PositionOnTerrain(position + UnityEngine.Vector3.up * 100);
-        realPos = new UnityEngine.Vector3(position.x, terrainHeight.point.y + 1.0f, position.z);
-        return realPos;
+        return new UnityEngine.Vector3(position.x, terrainHeight.point.y + 1.0f, position.z);
     }
 
     private UnityEngine.RaycastHit PositionOnTerrain(UnityEngine.Vector3 position)
     {
-        UnityEngine.RaycastHit foo = new UnityEngine.RaycastHit();
+        UnityEngine.RaycastHit groundHit = new UnityEngine.RaycastHit();
 
         // The point is preset to the cast origin, so a missing Terrain or a miss still yields a
         // height.
-        foo.point = position;
+        groundHit.point = position;
         if (UnityEngine.Object.FindObjectOfType(typeof(UnityEngine.Terrain)))
         {
             UnityEngine.Terrain terrain = (UnityEngine.Terrain)UnityEngine.Object.FindObjectOfType(typeof(UnityEngine.Terrain));
@@ -264,7 +261,7 @@ public class TerrainHandler
                 // Takes the first collider below, which need not be the terrain.
                 if (UnityEngine.Physics.Raycast(position, -UnityEngine.Vector3.up, out hit))
                 {
-                    foo = hit;
+                    groundHit = hit;
                 }
             }
             else
@@ -272,6 +269,6 @@ public class TerrainHandler
                 UnityEngine.Debug.Log("No Terrain");
             }
         }
-        return foo;
+        return groundHit;
     }
 }

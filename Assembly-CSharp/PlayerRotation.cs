@@ -569,16 +569,13 @@ public class PlayerRotation : MonoBehaviour {
 		}
 		}else if(SelWeapon == WEAPON_RL)
 		{
-			GameObject explosion = null;
-			
 			// The explosion waits 0.5 s and appears at the point the ray hit when fired.
 			yield return new WaitForSeconds (0.5f);
-			explosion = (GameObject)Instantiate( prefabExplosion, hit.point,transform.rotation ) ;
+			GameObject explosion = (GameObject)Instantiate( prefabExplosion, hit.point,transform.rotation ) ;
 			Destroy( explosion ,2 ) ;
 			// Everything within RLExplosionRadius scores: Enemy1 15, Vichel 25, MiniTank 50, Heli
 			// 100.
 			Collider[] colliders = Physics.OverlapSphere( hit.point,RLExplosionRadius  )  ;
-			int i = 0 ;
 			foreach( Collider c in colliders)
 			{
 				if( c.collider.tag=="Enemy1" )
@@ -595,18 +592,14 @@ public class PlayerRotation : MonoBehaviour {
 			else if ( c.collider.tag=="Heli" )
 			{
 				scores += 100;
-				GameObject heli = null;
 				// A Heli hit destroys the object found by name, not necessarily the collider that
 				// was hit.
-				heli = GameObject.Find("Apache(Clone)");
-
-				Destroy( heli) ;
+				Destroy( GameObject.Find("Apache(Clone)") ) ;
 			}else if( c.collider.tag == "Vichel")
 				{
 				scores += 25;
 				Destroy(c.collider.gameObject);
 				}
-				i ++ ;
 				Destroy( prefebRL,1 ) ;
 			}
 		}

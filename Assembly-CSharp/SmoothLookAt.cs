@@ -29,7 +29,7 @@ public class SmoothLookAt : MonoBehaviour  {
     Vector2 prevDist;
 	Quaternion rotation;
 	
-	private object position;
+	private Vector3 position;
 	public  Matrix4x4 calibrationMatrix;
 
 	/// <summary>
@@ -145,7 +145,7 @@ public class SmoothLookAt : MonoBehaviour  {
 			position = rotation * new Vector3(0.0f, 0.0f, -distanceCurrent) + target.position;
 			 
 			transform.rotation = rotation;
-			transform.position = (Vector3)position;
+			transform.position = position;
 		}
 	}
 
