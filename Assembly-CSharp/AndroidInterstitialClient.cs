@@ -31,11 +31,11 @@ internal class AndroidInterstitialClient : IAdListener
 	
 	public AndroidInterstitialClient()
 	{
-		AndroidJavaClass jclass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		AndroidJavaClass jclass = new AndroidJavaClass(AndroidPlugin.UNITY_PLAYER_ACTIVITY);
 		AndroidJavaObject currentActivity = jclass.GetStatic<AndroidJavaObject>("currentActivity");
 		// The Java object is built against the current Unity activity, so this constructor has to
 		// run on Android while an activity exists.
-		interstitial = new AndroidJavaObject("com.wits.admob.Interstitial",currentActivity,new AdListener(this));
+		interstitial = new AndroidJavaObject(AndroidPlugin.ANDROID_INSTERTITIAL_CLASS,currentActivity,new AdListener(this));
 	}
 	void IAdListener.FireAdLoaded()
 	{
