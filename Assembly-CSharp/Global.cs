@@ -1,7 +1,6 @@
 using UnityEngine;
 
 public class Global : MonoBehaviour {
-	public Global() {}
 
 	public static void UPDATE_LEADERBOARD (AndroidPlugin objAndroidPlugin) {
 

@@ -218,8 +218,4 @@ public class menu : MonoBehaviour
 		Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Large);
 		Handheld.StartActivityIndicator();
 	}
-
-	public void  Main ()
-	{
-	}
 }

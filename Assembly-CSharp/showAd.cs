@@ -13,9 +13,6 @@ public class showAd : MonoBehaviour
 	{
 	}
 
-	public showAd()
-	{
-	}
 	public void  OnGUI ()
 	{
 		// Fixed pixel size; the label shows only during the click's pass.
@@ -23,9 +20,5 @@ public class showAd : MonoBehaviour
 		{
 				GUI.Label(new Rect(0, 0, 100, 100), "click");
 		}
-	}
-
-	public void  Main ()
-	{
 	}
 }
